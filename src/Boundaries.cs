@@ -21,10 +21,10 @@ public class Boundaries : MonoBehaviour {
     /// </summary>
     void LateUpdate() {
         Vector3 viewPoint = transform.position;
-        // Limits run from the stored corner value to its mirror across zero, so the camera must be
-        // centred on the origin.
-        viewPoint.x = Mathf.Clamp(viewPoint.x, screenBounds.x, screenBounds.x * -1f);
-        viewPoint.y = Mathf.Clamp(viewPoint.y, screenBounds.y, screenBounds.y * -1f);
+        // Limits run from the stored corner's mirror across zero to the corner itself, so the camera
+        // must be centred on the origin.
+        viewPoint.x = Mathf.Clamp(viewPoint.x, screenBounds.x * -1f, screenBounds.x);
+        viewPoint.y = Mathf.Clamp(viewPoint.y, screenBounds.y * -1f, screenBounds.y);
         transform.position = viewPoint;
     }
     // Update is called once per frame

@@ -28,7 +28,8 @@ public class PauseGame : MonoBehaviour {
     }
 
     private void Pause() {
-        // The flag flips even when the menu is not shown, so the next press goes to Resume.
+        // A refused pause leaves the flag and the time as they are.
+        if (!isPaused && playerHealth.GetHealth() <= 0) { return; }
         isPaused = !isPaused;
         if (isPaused) {
             // Pausing is refused once the player has no health, leaving the game-over screen in
