@@ -66,8 +66,8 @@ public class Special_Weapon : MonoBehaviour
 	{
 		this.LerpToValue();
 		// Tests the eased slider value rather than amount, so after a Fill the special unlocks
-		// only once the bar visibly reaches 20.
-		if (this.slider.value >= 20f)
+		// only once the bar visibly reaches 20; rounded, since easing stops just short of it.
+		if (Math.Round(this.slider.value, 2) >= 20f)
 		{
 			this.availableText.gameObject.SetActive(true);
 			if (this.inputController.specialPower)
