@@ -10,6 +10,12 @@ public class Camera_Boundaries : MonoBehaviour {
     private float minX, maxX;
     private float minY, maxY;
 
+    // Start is called before the first frame update
+    void Start() {
+        // The first physics step may come before the first Update, and it clamps with these limits.
+        UpdateCamBounds();
+    }
+
     // Update is called once per frame
     void Update() {
         // Recomputed every frame so resolution or camera changes are followed.
