@@ -25,6 +25,11 @@ namespace UnityEngine {
         /// </summary>
         public static void Frame() {
             inFrame = true;
+            try { Steps(); } finally { inFrame = false; }
+            if (sceneToLoad != null) { Load(sceneToLoad); }
+        }
+
+        private static void Steps() {
             frameCount++;
             Time.deltaTime = 1f / 60f * Time.timeScale;
             clock += Time.deltaTime;
@@ -53,8 +58,6 @@ namespace UnityEngine {
                 Remove(entry.obj);
             }
             Input.before = new HashSet<KeyCode>(Input.held);
-            inFrame = false;
-            if (sceneToLoad != null) { Load(sceneToLoad); }
         }
 
         /// <summary>
