@@ -83,9 +83,7 @@ namespace UnityEngine {
     }
 
     public static class Random {
-        private static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        private static readonly System.Random generator = new System.Random();
 
         // The upper bound is excluded.
         public static int Range(int minInclusive, int maxExclusive) {
