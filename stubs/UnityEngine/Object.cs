@@ -90,8 +90,10 @@ namespace UnityEngine {
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
-        public void SendMessage(string methodName) {
-            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList()) { Engine.Send(script, methodName); }
+        // Like Unity, the message goes to disabled scripts too.
+        public void SendMessage(string methodName, object value = null) {
+            object[] args = value == null ? new object[0] : new[] { value };
+            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList()) { Engine.Send(script, methodName, args); }
         }
 
         public static GameObject Find(string name) { return Engine.All().FirstOrDefault(g => g.activeInHierarchy && g.name == name); }

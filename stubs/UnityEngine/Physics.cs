@@ -80,20 +80,15 @@ namespace UnityEngine {
                     now.Add((a, b));
                     if (touching.Contains((a, b))) { continue; }
                     if (a.isTrigger || b.isTrigger) {
-                        Tell(a, "OnTriggerEnter2D", b);
-                        Tell(b, "OnTriggerEnter2D", a);
+                        a.gameObject.SendMessage("OnTriggerEnter2D", b);
+                        b.gameObject.SendMessage("OnTriggerEnter2D", a);
                     } else {
-                        Tell(a, "OnCollisionEnter2D", new Collision2D { collider = b });
-                        Tell(b, "OnCollisionEnter2D", new Collision2D { collider = a });
+                        a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b });
+                        b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a });
                     }
                 }
             }
             touching = now;
-        }
-
-        // Like Unity, the message goes to disabled scripts too.
-        private static void Tell(Collider2D to, string message, object other) {
-            foreach (MonoBehaviour script in to.gameObject.components.OfType<MonoBehaviour>().ToList()) { Engine.Send(script, message, other); }
         }
     }
 }
