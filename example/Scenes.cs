@@ -132,7 +132,7 @@ public static class Scenes {
         return go;
     }
 
-    static void MainCamera() {
+    public static void MainCamera() {
         GameObject camera = Make("Main Camera");
         camera.tag = "MainCamera";
         camera.transform.localPosition = new Vector3(0f, 0f, -10f);

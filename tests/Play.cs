@@ -53,11 +53,6 @@ public abstract class Play {
         return go;
     }
 
-    protected static void MainCamera() {
-        Make("Main Camera", 0f, 0f).tag = "MainCamera";
-        GameObject.Find("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0f, 0f, -10f);
-    }
-
     protected static GameObject Shot(float x, float y, bool isPlayer, bool isDestroyable = true, float angle = 0f) {
         GameObject shot = Make("Shot", x, y, 0.2f, true);
         shot.transform.rotation = Quaternion.Euler(0f, 0f, angle);

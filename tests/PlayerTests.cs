@@ -7,7 +7,7 @@ public class PlayerTests : Play {
     public void ArrowKeyPushesTheShipToThePaddedEdgeAndDragRisesWithNoKey() {
         GameObject player = null;
         Build(() => {
-            MainCamera();
+            Scenes.MainCamera();
             var manager = new GameObject("Game Manager");
             manager.AddComponent<InputController>();
             manager.AddComponent<Camera_Boundaries>();
@@ -31,7 +31,7 @@ public class PlayerTests : Play {
     [Fact]
     public void BoundariesLeaveAnObjectOnScreenAndBringOneOutsideToTheEdge() {
         Build(() => {
-            MainCamera();
+            Scenes.MainCamera();
             Make("Inside", 3f, -2f, 1f).AddComponent<Boundaries>();
             Make("Outside", 20f, -9f, 1f).AddComponent<Boundaries>();
         });
