@@ -59,8 +59,9 @@ public class Movement_Target : MonoBehaviour
         // Subtracts 90 degrees because Atan2 measures from the x axis while forward is the y axis.
         float angle = Mathf.Atan2(targetDirection.y, targetDirection.x) * Mathf.Rad2Deg - 90f;
         Quaternion targetRotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
-        // Each call closes rotateSpeed of the remaining angle, easing in rather than snapping.
-        rotatePoint.rotation = Quaternion.Slerp(rotatePoint.rotation, targetRotation, rotateSpeed);
+        // A constant mover closes rotateSpeed of the remaining angle each call, easing in rather than
+        // snapping; any other turns all the way at its one call.
+        rotatePoint.rotation = Quaternion.Slerp(rotatePoint.rotation, targetRotation, constant ? rotateSpeed : 1f);
     }
     /// <summary>
     /// A missing component converts to false.

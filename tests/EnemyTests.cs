@@ -102,6 +102,7 @@ public class EnemyTests : Play {
             target = Make("Homing", 0f, 4f);
             target.AddComponent<Rigidbody2D>();
             Engine.Set(target.AddComponent<Movement_Target>(), ("constant", true));
+            Engine.Set(Make("Once", 0f, -4f).AddComponent<Movement_Target>(), ("moveForward", false));
             Engine.Set(Make("Spinner", 0f, 0f).AddComponent<Rotate_Object>(), ("rotateSpeed", 90f));
         });
         Run(60);
@@ -113,6 +114,8 @@ public class EnemyTests : Play {
         Assert.InRange(((Vector2)circle.transform.position - new Vector2(3f, 0f)).magnitude, 0.99f, 1.01f);
         Assert.True(circle.transform.position.y > 0.5f);
         Assert.InRange(((Vector2)target.transform.position - new Vector2(-5f, 0f)).magnitude, 0f, 5.2f);
+        // A mover that is not constant faces the player from its one turn at spawn: 51.3 degrees from (0, -4).
+        Assert.InRange(GameObject.Find("Once").transform.eulerAngles.z, 51.2f, 51.4f);
         Assert.InRange(GameObject.Find("Spinner").transform.eulerAngles.z, 89.9f, 90.1f);
     }
 
