@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -33,7 +32,7 @@ public class Primary_Weapon : MonoBehaviour
 	{
 		this.inputController = GameObject.Find("Game Manager").GetComponent<InputController>();
 		this._fireRate = this.fireRate;
-		this.special = base.GetComponent<Special_Weapon>();
+		this.special = GetComponent<Special_Weapon>();
 	}
 
 	void Update()
@@ -56,9 +55,9 @@ public class Primary_Weapon : MonoBehaviour
 			{
 				if (!this.special.CheckSpecial())
 				{
-					float spread = UnityEngine.Random.Range(this.minSpread, this.maxSpread);
+					float spread = Random.Range(this.minSpread, this.maxSpread);
 					Vector3 offset = new Vector3(0f, spread);
-					UnityEngine.Object.Instantiate<GameObject>(this.bulletPrefab, this.shootPoint.position + offset, this.shootPoint.rotation);
+					Instantiate(this.bulletPrefab, this.shootPoint.position + offset, this.shootPoint.rotation);
 					// Resetting only after a shot means the first bullet fires the same frame fire
 					// is pressed once the cooldown has run out.
 					this._fireRate = this.fireRate;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Projectile : MonoBehaviour
@@ -20,8 +19,8 @@ public class Projectile : MonoBehaviour
 	private void Start()
 	{
 		// Lifetime cap of 5 seconds, so missed shots are removed even if they never hit anything.
-		UnityEngine.Object.Destroy(base.gameObject, 5f);
-		this.rb = base.GetComponent<Rigidbody2D>();
+		Destroy(gameObject, 5f);
+		this.rb = GetComponent<Rigidbody2D>();
 	}
 
 	private void Update()
@@ -30,7 +29,7 @@ public class Projectile : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		this.rb.velocity = base.transform.right * this.moveSpeed;
+		this.rb.velocity = transform.right * this.moveSpeed;
 	}
 
 	private void OnTriggerEnter2D(Collider2D collision)
@@ -57,7 +56,7 @@ public class Projectile : MonoBehaviour
 			// Non-destroyable projectiles keep flying after a hit and can damage several targets.
 			if (this.isDestroyable)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

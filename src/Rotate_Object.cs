@@ -13,6 +13,6 @@ public class Rotate_Object : MonoBehaviour
 	{
 		// Multiplying by deltaTime makes rotateSpeed degrees per second around Z, independent of
 		// frame rate.
-		base.transform.Rotate(0f, 0f, this.rotateSpeed * Time.deltaTime);
+		transform.Rotate(0f, 0f, this.rotateSpeed * Time.deltaTime);
 	}
 }

@@ -58,7 +58,7 @@ public class Special_Weapon : MonoBehaviour
 		this.slider.value = 0f;
 		this.slider.maxValue = this.maxAmount;
 		this.inputController = GameObject.Find("Game Manager").GetComponent<InputController>();
-		this.anim = base.GetComponent<Animator>();
+		this.anim = GetComponent<Animator>();
 		this.specialInUse = false;
 	}
 
@@ -110,7 +110,7 @@ public class Special_Weapon : MonoBehaviour
 
 	private void NormalSpecial()
 	{
-		base.StartCoroutine(this.NormalSpecialCoroutine());
+		StartCoroutine(this.NormalSpecialCoroutine());
 	}
 
 	private IEnumerator NormalSpecialCoroutine()
@@ -122,7 +122,7 @@ public class Special_Weapon : MonoBehaviour
 
 		yield return new WaitForSeconds(this.normalTime);
 
-		UnityEngine.Object.Instantiate<GameObject>(this.normalProjectile, this.shootPoint.position, this.shootPoint.rotation);
+		Instantiate(this.normalProjectile, this.shootPoint.position, this.shootPoint.rotation);
 		// Spends 20 of the charge. Starting from 35, for example, 15 is left and the bar eases
 		// back down below the unlock threshold.
 		this.amount -= 20f;
@@ -136,7 +136,7 @@ public class Special_Weapon : MonoBehaviour
 
 	private void UltimateSpecial()
 	{
-		base.StartCoroutine(this.UltimateSpecialCoroutine());
+		StartCoroutine(this.UltimateSpecialCoroutine());
 	}
 
 	private IEnumerator UltimateSpecialCoroutine()
@@ -146,7 +146,7 @@ public class Special_Weapon : MonoBehaviour
 			this.anim.CrossFadeInFixedTime("Special_Ultimate", 0.01f);
 		}
 		yield return new WaitForSeconds(this.ultimateTime);
-		UnityEngine.Object.Instantiate<GameObject>(this.ultimateProjectile, this.shootPoint.position, this.shootPoint.rotation);
+		Instantiate(this.ultimateProjectile, this.shootPoint.position, this.shootPoint.rotation);
 		// The ultimate always empties the meter, whatever the charge above 100.
 		this.amount = 0f;
 		yield return new WaitForSeconds(1f);
