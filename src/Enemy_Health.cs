@@ -14,7 +14,7 @@ public class Enemy_Health : MonoBehaviour {
     // Start is called before the first frame update
     void Start() {
         health = maxHealth;
-        player = GameObject.FindWithTag("Player").transform; ;
+        player = GameObject.FindWithTag("Player").transform;
     }
 
     // Update is called once per frame

@@ -66,5 +66,5 @@ public class Movement_Target : MonoBehaviour
     /// <summary>
     /// A missing component converts to false.
     /// </summary>
-    private bool CheckShooter() { return(bool) GetComponent<Enemy_Shooter>(); }
+    private bool CheckShooter() { return GetComponent<Enemy_Shooter>(); }
 }
