@@ -34,7 +34,7 @@ public class Camera_Boundaries : MonoBehaviour {
         maxY = _maxBounds.y - yPadding;
     }
 
-    public Vector2 ClamPosition(Vector2 position) {
+    public Vector2 ClampPosition(Vector2 position) {
         return new Vector2(Mathf.Clamp(position.x, minX, maxX), Mathf.Clamp(position.y, minY, maxY));
     }
 }

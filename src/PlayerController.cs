@@ -32,6 +32,6 @@ public class PlayerController : MonoBehaviour {
         // Example: 1000 × 0.02 fixed step gives a force of 20 per physics step.
         rb.AddForce(direction * moveSpeed * Time.fixedDeltaTime);
         // The clamp runs after the force, so the ship cannot drift off screen between steps.
-        rb.position = camBounds.ClamPosition(rb.position);
+        rb.position = camBounds.ClampPosition(rb.position);
     }
 }
