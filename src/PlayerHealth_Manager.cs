@@ -11,8 +11,8 @@ public class PlayerHealth_Manager : MonoBehaviour {
 
     private Animator anim;
     private PlayerController controller;
-    private Primary_Weapon pow1;
-    private Special_Weapon pow2;
+    private Primary_Weapon primaryWeapon;
+    private Special_Weapon specialWeapon;
 
     private GameOver gameOver;
 
@@ -22,8 +22,8 @@ public class PlayerHealth_Manager : MonoBehaviour {
         health = 3;
         anim = GetComponent<Animator>();
         controller = GetComponent<PlayerController>();
-        pow1 = GetComponent<Primary_Weapon>();
-        pow2 = GetComponent<Special_Weapon>();
+        primaryWeapon = GetComponent<Primary_Weapon>();
+        specialWeapon = GetComponent<Special_Weapon>();
         gameOver = GameObject.Find("Game Manager").GetComponent<GameOver>();
     }
 
@@ -53,7 +53,7 @@ public class PlayerHealth_Manager : MonoBehaviour {
 
     private void DeathAnimation() {
         // Movement and both weapons are disabled before the death animation.
-        controller.enabled = false; pow1.enabled = false; pow2.enabled = false;
+        controller.enabled = false; primaryWeapon.enabled = false; specialWeapon.enabled = false;
         anim.CrossFadeInFixedTime("Death_State", 0.01f);
         gameOver.GameOverSeq();
         
